@@ -79,26 +79,33 @@ public class GenerateThumbnail
 
 
         //新建縮圖實例
-        Bitmap bp = new Bitmap(dw, dh);
-        Graphics g = Graphics.FromImage(bp);
-        g.Clear(clr);
-        g.InterpolationMode = mod;
-        g.SmoothingMode = SmoothingMode.HighQuality;
-        g.DrawImage(objImages, new Rectangle(X, Y, tow, toh),
-        new Rectangle(0, 0, w, h), GraphicsUnit.Pixel);
+        Bitmap bp = null;
+        Graphics g = null;
         try
         {
-            bp.Save(pathImageTo, imgfmt);
+            bp = new Bitmap(dw, dh);
+            g = Graphics.FromImage(bp);
+            g.Clear(clr);
+            g.InterpolationMode = mod;
+            g.SmoothingMode = SmoothingMode.HighQuality;
+            g.DrawImage(objImages, new Rectangle(X, Y, tow, toh),
+            new Rectangle(0, 0, w, h), GraphicsUnit.Pixel);
+            try
+            {
+                bp.Save(pathImageTo, imgfmt);
+            }
+            catch
+            {  }
         }
-        catch
-        {  }
         finally
         {
             // The source image keeps its file locked until disposed, so this must run even when
-            // the save fails.
+            // drawing throws or the save fails.
             objImages.Dispose();
-            bp.Dispose();
-            g.Dispose();
+            if (bp != null)
+                bp.Dispose();
+            if (g != null)
+                g.Dispose();
         }
     }
 

@@ -104,7 +104,8 @@ public class ImageProcessTests : IDisposable
         string path = @"C:\pics\a.b.jpg";
         Assert.Equal(".jpg", ImageJudge.GetExtension(path));
         Assert.Equal("a.b.jpg", ImageJudge.GetFileFullName(path));
-        Assert.Equal("a", ImageJudge.GetFileMainName(path));
+        Assert.Equal("a.b", ImageJudge.GetFileMainName(path));
         Assert.Equal("", ImageJudge.GetExtension("noextension"));
+        Assert.Equal("noextension", ImageJudge.GetFileMainName(@"C:\pics\noextension"));
     }
 }

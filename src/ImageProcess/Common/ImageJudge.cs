@@ -61,8 +61,9 @@ namespace ImageProcess.Common
         /// </summary>
         public static string GetFileMainName(string path)
         {
-            // Cuts at the first dot, so "a.b.jpg" gives "a"; a name with no dot throws.
-            return GetFileFullName(path).Substring(0, GetFileFullName(path).IndexOf(@"."));
+            // Cuts off the extension, so "a.b.jpg" gives "a.b"; a name with no dot stays whole.
+            string name = GetFileFullName(path);
+            return name.Substring(0, name.Length - GetExtension(name).Length);
         }
 
         /// <summary>
